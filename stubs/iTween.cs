@@ -34,6 +34,8 @@ public class iTween : MonoBehaviour
         tween.duration = Convert.ToSingle(args["time"]);
         tween.ease = (EaseType)args["easetype"];
         tween.oncomplete = args["oncomplete"] as string;
+        // The first step is taken at once, so a MoveTo repeated every frame still moves.
+        tween.Update();
     }
 
     static float Ease(EaseType ease, float t)
