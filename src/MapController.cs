@@ -18,7 +18,7 @@ public class MapController : MonoBehaviour {
     private RaycastHit2D hit;
     /// <summary>
     /// Twelve entries, one per map object; the unlock loop in Start writes indexes 0 to "OverMap",
-    /// so "OverMap" must stay below 12 and below map.Length.
+    /// stopping at the last map, so an "OverMap" of 12 (map 12 cleared) unlocks all twelve.
     /// </summary>
     private bool[] isMap = new bool[12]; //xác định map nào đã được phá
     private int countTarget;
@@ -35,7 +35,7 @@ public class MapController : MonoBehaviour {
         instance = this;//KHởi tạo instance
         // Loop is inclusive, so with no saved key (GetInt returns 0) map 1 is still unlocked; an
         // "OverMap" of 3 unlocks maps 1 to 4.
-        for (int i = 0; i <= PlayerPrefs.GetInt("OverMap"); i++) {
+        for (int i = 0; i <= PlayerPrefs.GetInt("OverMap") && i < map.Length; i++) {
             // Unlocked maps are drawn at half alpha.
             map[i].GetComponent<SpriteRenderer>().material.color = new Color(1f,1f,1f,0.5f);
             isMap[i] = true;

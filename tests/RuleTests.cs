@@ -35,8 +35,21 @@ public class RuleTests : Play
         Assert.Null(Find("effectBreak"));
         Save("OverMap", 5);
         Run("key Escape", "click btnChallenge", "wait 0.1");
-        Assert.Equal(6, Enumerable.Range(1, 12).Count(i => Find(i == 1 ? "Map" : "Map" + i).GetComponent<SpriteRenderer>().material.color.a == 0.5f));
+        Assert.Equal(6, Unlocked());
+        Save("OverMap", 11);
+        Run("key Escape", "click btnChallenge", "click Map12", "wait 1.1");
+        Assert.Equal(("BG[4]", "coconut[1]"), (SpriteOf("BG"), SpriteOf("coConut")));
+        Ready();
+        Shoot(25);
+        Run("wait 4.5");
+        Assert.Equal(("Map", 12, 12), (Engine.scene, Pref("OverMap"), Unlocked()));
+        Assert.DoesNotContain("Exception", output.ToString());
+        Run("click Map", "wait 1.2");
+        Assert.Contains(Engine.Active, o => o.GetComponent<EnemyController>() != null);
+        Assert.DoesNotContain(Engine.Active, o => o.name.StartsWith("thrower"));
     }
+
+    static int Unlocked() => Enumerable.Range(1, 12).Count(i => Find(i == 1 ? "Map" : "Map" + i).GetComponent<SpriteRenderer>().material.color.a == 0.5f);
 
     [Fact]
     public void ShopPricesAndTheMap6Condition()
