@@ -22,11 +22,8 @@ namespace UnityEngine
         public static Vector2 left => new Vector2(-1, 0);
         public static Vector2 right => new Vector2(1, 0);
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-        public static bool operator ==(Vector2 a, Vector2 b) => (Vector3)a == (Vector3)b;
-        public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-        public override string ToString() => $"({x:0.##}, {y:0.##})";
     }
 
     public struct Vector3
@@ -113,10 +110,12 @@ namespace UnityEngine
 
         public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
+        // A coroutine ends when its object is deactivated.
         public void SetActive(bool value)
         {
             active = value;
             if (value) Engine.Wake(this);
+            else Engine.coroutines.RemoveAll(c => !Engine.Live(c.owner));
         }
 
         public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
@@ -274,7 +273,7 @@ namespace UnityEngine
         internal static double time;
     }
 
-    public enum KeyCode { Escape, Space, Return }
+    public enum KeyCode { Escape }
 
     public static class Input
     {
@@ -397,13 +396,13 @@ namespace UnityEngine
         }
 
         // Calls a message by name, whatever its access.
-        public static void Send(MonoBehaviour behaviour, string message)
+        internal static void Send(MonoBehaviour behaviour, string message)
         {
             MethodInfo method = behaviour.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (method != null) Call(behaviour, message, () => method.Invoke(behaviour, null) == null);
         }
 
-        static bool Live(MonoBehaviour behaviour) => !behaviour.destroyed && behaviour.gameObject.activeInHierarchy && behaviour.gameObject.components.Contains(behaviour);
+        internal static bool Live(MonoBehaviour behaviour) => !behaviour.destroyed && behaviour.gameObject.activeInHierarchy && behaviour.gameObject.components.Contains(behaviour);
 
         public static void Step()
         {
