@@ -378,8 +378,10 @@ namespace UnityEngine
                 behaviour.awoken = true;
                 Send(behaviour, "Awake");
             }
-            foreach (GameObject child in objects.Where(o => o.transform.parent == obj.transform).ToList()) Wake(child);
+            foreach (GameObject child in Children(obj)) Wake(child);
         }
+
+        static List<GameObject> Children(GameObject obj) => objects.Where(o => o.transform.parent == obj.transform).ToList();
 
         static IEnumerable<MonoBehaviour> Behaviours() => objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>().ToList());
 
@@ -402,6 +404,12 @@ namespace UnityEngine
             if (method != null) Call(behaviour, message, () => method.Invoke(behaviour, null) == null);
         }
 
+        // Calls the message on every behaviour of the object.
+        internal static void SendMessage(GameObject obj, string message)
+        {
+            foreach (MonoBehaviour behaviour in obj.components.OfType<MonoBehaviour>().ToList()) Send(behaviour, message);
+        }
+
         internal static bool Live(MonoBehaviour behaviour) => !behaviour.destroyed && behaviour.gameObject.activeInHierarchy && behaviour.gameObject.components.Contains(behaviour);
 
         public static void Step()
@@ -420,8 +428,7 @@ namespace UnityEngine
             if (Input.down)
             {
                 Collider2D hit = Physics2D.Raycast(pointer, Vector2.zero).collider;
-                if (hit != null)
-                    foreach (MonoBehaviour behaviour in hit.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(behaviour, "OnMouseDown");
+                if (hit != null) SendMessage(hit.gameObject, "OnMouseDown");
             }
             foreach (MonoBehaviour behaviour in Behaviours().Where(b => b.started))
             {
@@ -449,7 +456,7 @@ namespace UnityEngine
             if (obj is GameObject gameObject)
             {
                 objects.Remove(gameObject);
-                foreach (GameObject child in objects.Where(o => o.transform.parent == gameObject.transform).ToList()) DestroyNow(child);
+                foreach (GameObject child in Children(gameObject)) DestroyNow(child);
             }
         }
 

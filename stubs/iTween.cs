@@ -11,6 +11,7 @@ public class iTween : MonoBehaviour
     public enum EaseType { linear, easeInOutQuad, easeOutQuart }
 
     Vector3[] points;
+    float[] lengths;
     float duration, elapsed;
     EaseType ease;
     string oncomplete;
@@ -31,6 +32,7 @@ public class iTween : MonoBehaviour
         iTween tween = target.AddComponent<iTween>();
         tween.points = new[] { target.transform.position }
             .Concat(args["path"] as Vector3[] ?? new[] { (Vector3)args["position"] }).ToArray();
+        tween.lengths = Enumerable.Range(1, tween.points.Length - 1).Select(i => (tween.points[i] - tween.points[i - 1]).magnitude).ToArray();
         tween.duration = Convert.ToSingle(args["time"]);
         tween.ease = (EaseType)args["easetype"];
         tween.oncomplete = args["oncomplete"] as string;
@@ -49,20 +51,14 @@ public class iTween : MonoBehaviour
     {
         elapsed += Time.deltaTime;
         float t = duration > 0 ? Math.Min(1, elapsed / duration) : 1;
-        float left = Ease(ease, t) * Enumerable.Range(1, points.Length - 1).Sum(i => (points[i] - points[i - 1]).magnitude);
-        int segment = 1;
-        while (segment < points.Length - 1 && left > (points[segment] - points[segment - 1]).magnitude)
-        {
-            left -= (points[segment] - points[segment - 1]).magnitude;
-            segment++;
-        }
-        float length = (points[segment] - points[segment - 1]).magnitude;
+        float left = Ease(ease, t) * lengths.Sum();
+        int segment = 0;
+        while (segment < lengths.Length - 1 && left > lengths[segment]) left -= lengths[segment++];
         gameObject.transform.position = t >= 1 ? points[points.Length - 1]
-            : Vector3.Lerp(points[segment - 1], points[segment], length > 0 ? left / length : 1);
+            : Vector3.Lerp(points[segment], points[segment + 1], lengths[segment] > 0 ? left / lengths[segment] : 1);
         if (t < 1) return;
         gameObject.components.Remove(this);
-        if (oncomplete == null) return;
-        foreach (MonoBehaviour behaviour in gameObject.components.OfType<MonoBehaviour>().ToList()) Engine.Send(behaviour, oncomplete);
+        if (oncomplete != null) Engine.SendMessage(gameObject, oncomplete);
     }
 }
 

@@ -98,7 +98,7 @@ public class JobTests : Play
         Assert.Equal("loadingScene", Engine.scene);
         Run("click btnChallenge", "press 0 0", "move 0 20", "release", "wait 0.5");
         Assert.Equal(10, Find("barMap").transform.position.y, 2);
-        Assert.Equal(new[] { 0.5f, 0.5f, 0.5f, 1f }, new[] { "Map", "Map2", "Map3", "Map4" }.Select(m => Find(m).GetComponent<SpriteRenderer>().material.color.a));
+        Assert.Equal(new[] { 0.5f, 0.5f, 0.5f, 1f }, new[] { "Map", "Map2", "Map3", "Map4" }.Select(Alpha));
         Assert.True(Find("star1").transform.eulerAngles.z > 0);
         Run("click Map3");
         Assert.Equal("Break", SpriteOf("Map3"));

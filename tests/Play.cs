@@ -32,6 +32,8 @@ public abstract class Play
 
     protected static string SpriteOf(string name) => Find(name).GetComponent<SpriteRenderer>().sprite?.name;
 
+    protected static float Alpha(string name) => Find(name).GetComponent<SpriteRenderer>().material.color.a;
+
     protected static float X(string name) => Find(name).transform.position.x;
 
     protected static int Pref(string key) => PlayerPrefs.GetInt(key);

@@ -29,7 +29,7 @@ public class RuleTests : Play
     public void MapsUnlockUpToOverMapAndALockedMapIgnoresTaps()
     {
         Run("click btnChallenge", "wait 0.1");
-        Assert.Equal(new[] { 0.5f, 1f }, new[] { "Map", "Map2" }.Select(m => Find(m).GetComponent<SpriteRenderer>().material.color.a));
+        Assert.Equal(new[] { 0.5f, 1f }, new[] { "Map", "Map2" }.Select(Alpha));
         Run("click Map2", "wait 1.1");
         Assert.Equal(("Map", "Map2"), (Engine.scene, SpriteOf("Map2")));
         Assert.Null(Find("effectBreak"));
@@ -37,7 +37,8 @@ public class RuleTests : Play
         Run("key Escape", "click btnChallenge", "wait 0.1");
         Assert.Equal(6, Unlocked());
         Save("OverMap", 11);
-        Run("key Escape", "click btnChallenge", "click Map12", "wait 1.1");
+        Run("key Escape");
+        ChooseMap("Map12");
         Assert.Equal(("BG[4]", "coconut[1]"), (SpriteOf("BG"), SpriteOf("coConut")));
         Ready();
         Shoot(25);
@@ -49,7 +50,7 @@ public class RuleTests : Play
         Assert.DoesNotContain(Engine.Active, o => o.name.StartsWith("thrower"));
     }
 
-    static int Unlocked() => Enumerable.Range(1, 12).Count(i => Find(i == 1 ? "Map" : "Map" + i).GetComponent<SpriteRenderer>().material.color.a == 0.5f);
+    static int Unlocked() => Enumerable.Range(1, 12).Count(i => Alpha(i == 1 ? "Map" : "Map" + i) == 0.5f);
 
     [Fact]
     public void ShopPricesAndTheMap6Condition()
