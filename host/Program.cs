@@ -36,6 +36,7 @@ public static class Program
             Vector3? point = Point(words);
             if (point == null) return;
             Engine.pointer = point.Value;
+            if (verb != "move") Frame(Engine.button);
             Frame(true);
             if (verb == "click") Frame(false);
         }

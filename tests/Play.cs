@@ -42,15 +42,13 @@ public abstract class Play
 
     protected static GameController Game => GameController.instance;
 
-    // Taps enemies and coconuts as they stand (seen on two looks in a row) until done.
+    // Taps enemies and coconuts as soon as they are seen until done.
     protected static void ShootUntil(Func<bool> done)
     {
-        GameObject seen = null;
         for (int i = 0; i < 2000 && !done() && !Game.livePlayer; i++)
         {
             GameObject target = Engine.Active.FirstOrDefault(o => o.GetComponent<EnemyController>() != null || o.name == "coConut(Clone)");
-            Run(target != null && target == seen ? "click " + target.name : "wait 0.05");
-            seen = target;
+            Run(target != null ? "click " + target.name : "wait 0.05");
         }
         Assert.True(done());
     }
