@@ -209,7 +209,7 @@ public static class Scenes
             Path(paths, "Boomerang" + (i + 1), stand, new Vector3(0, 0.15f, 0));
         }
         Path(paths, "path1", new Vector3(-2, 2.5f, 0), new Vector3(-1, 3, 0));
-        Path(paths, "path2", new Vector3(0, 2.5f, 0), new Vector3(-1, 3, 0));
+        Path(paths, "path2", new Vector3(2, 2.5f, 0), new Vector3(1, 3, 0));
         Path(paths, "path3", new Vector3(-2, -2.5f, 0), new Vector3(-1, -3, 0));
         Path(paths, "path4", new Vector3(2, -2.5f, 0), new Vector3(1, -3, 0));
     }

@@ -44,7 +44,7 @@ public class BGLoading : MonoBehaviour {
         }
         if (!PlayerPrefs.HasKey("ChooseWeapons"))
         {
-            PlayerPrefs.GetInt("ChooseWeapons", 0);
+            PlayerPrefs.SetInt("ChooseWeapons", 0);
         }
         if (!PlayerPrefs.HasKey("OverMap"))
         {

@@ -14,17 +14,17 @@ public class BarSetting : MonoBehaviour {
     // Use this for initialization
     void Awake()
     {
-        // Keeps this panel through scene loads. If Find returns another object with this name,
-        // such as a copy from a reloaded scene, that one is destroyed instead of staying alongside
-        // this one.
+        // Keeps this panel through scene loads. If another panel is kept already, such as the one
+        // from before a reloaded scene, that one is destroyed instead of staying alongside this one.
         DontDestroyOnLoad(this);
-        if (GameObject.Find(gameObject.name))
+        if (instance)
         {
-            if (GameObject.Find(gameObject.name) != gameObject)
+            if (instance != this)
             {
-                Destroy(GameObject.Find(gameObject.name));
+                Destroy(instance.gameObject);
             }
         } 
+        instance = this;
     }
     void Start () {
         // Missing keys default to on, so on first run the checks below find 1.

@@ -772,7 +772,7 @@ public class GameController : MonoBehaviour
                         }
                         else if (rdEnemyJungle == 2)
                         {
-                            iTween.MoveTo(enemyJungle1, iTween.Hash("path", iTweenPath.GetPath("path2"), "time", 1.5f, "easetype", iTween.EaseType.linear));
+                            iTween.MoveTo(enemyJungle2, iTween.Hash("path", iTweenPath.GetPath("path2"), "time", 1.5f, "easetype", iTween.EaseType.linear));
 
                         }
                         else if (rdEnemyJungle == 3)

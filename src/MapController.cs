@@ -52,7 +52,7 @@ public class MapController : MonoBehaviour {
         hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
 
         //nếu nhấp chuột trái và có chạm vào object
-        if (Input.GetMouseButtonDown(0) && hit.collider != null) {
+        if (Input.GetMouseButtonDown(0) && hit.collider != null && !effectBreak.activeInHierarchy) {
             // Each branch matches the GameObject name exactly and requires that map's isMap flag,
             // so locked maps ignore clicks; renaming a map object silently disables it.
             if(hit.collider.gameObject.name == "Map" && isMap[0] == true) {// Map 1
@@ -183,7 +183,7 @@ public class MapController : MonoBehaviour {
         effectBreak.transform.position = map[idmap].transform.position;
         map[idmap].GetComponent<SpriteRenderer>().sprite = Break;
 
-        // Clicks during this second are still handled by Update and can start a second coroutine.
+        // Update ignores clicks while the break effect shows, so only the first map clicked loads.
         yield return new WaitForSeconds(1);
         effectBreak.SetActive(false);
         SceneManager.LoadScene("play");

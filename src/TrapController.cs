@@ -32,6 +32,7 @@ public class TrapController : MonoBehaviour {
                 GameController.instance.bol_WitchMove = true;// cho witch di chuyển
             }
             GameController.instance.randomNum -= 1;//giảm số lượng target hiện có 
+            timeLive = 1;
             gameObject.SetActive(false);//set Active bị là False
         }
 

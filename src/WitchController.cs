@@ -41,8 +41,7 @@ public class WitchController : MonoBehaviour {
                 GameController.instance.bol_WitchMove = false;
                 //reset vị trí pumpkin đến vị trí ban đầu ở witch
                 pumpkin.SetActive(false);
-                // Reset to world origin, not to the witch's position.
-                pumpkin.transform.position = Vector2.zero;
+                pumpkin.transform.position = gameObject.transform.position;
             }
         }
     }

@@ -152,4 +152,18 @@ public class RuleTests : Play
         Run("wait 0.5");
         Assert.True(Find("pumpkin").transform.position.y < -1.5f);
     }
+
+    [Fact]
+    public void AnExpiredTrapThatComesBackLivesItsFullTime()
+    {
+        Save("OverMap", 4);
+        ChooseMap("Map5");
+        Ready();
+        GameObject trap = null;
+        ShootUntil(() => (trap = Game.witch.FirstOrDefault(w => w.activeInHierarchy)) != null);
+        WaitUntil(() => !trap.activeInHierarchy);
+        ShootUntil(() => trap.activeInHierarchy);
+        Run("wait 0.5");
+        Assert.True(trap.activeInHierarchy);
+    }
 }
