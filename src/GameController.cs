@@ -316,7 +316,7 @@ public class GameController : MonoBehaviour
 
                 if (Input.GetMouseButtonDown(0))
                 {
-                    tempBoomerang = Instantiate(boomerang, Vector3.zero, Quaternion.identity) as GameObject;
+                    tempBoomerang = Instantiate(boomerang, Vector3.zero, Quaternion.identity);
                     iTween.MoveTo(tempBoomerang, iTween.Hash("path", iTweenPath.GetPath("Boomerang1"), "time", 0.5f, "easetype", iTween.EaseType.easeInOutQuad));
                 }
             }
@@ -326,7 +326,7 @@ public class GameController : MonoBehaviour
 
                 if (Input.GetMouseButtonDown(0))
                 {
-                    tempBoomerang = Instantiate(boomerang, Vector3.zero, Quaternion.identity) as GameObject;
+                    tempBoomerang = Instantiate(boomerang, Vector3.zero, Quaternion.identity);
                     iTween.MoveTo(tempBoomerang, iTween.Hash("path", iTweenPath.GetPath("Boomerang2"), "time", 0.5f, "easetype", iTween.EaseType.easeInOutQuad));
                 }
             }
@@ -336,7 +336,7 @@ public class GameController : MonoBehaviour
 
                 if (Input.GetMouseButtonDown(0))
                 {
-                    tempBoomerang = Instantiate(boomerang, Vector3.zero, Quaternion.identity) as GameObject;
+                    tempBoomerang = Instantiate(boomerang, Vector3.zero, Quaternion.identity);
                     iTween.MoveTo(tempBoomerang, iTween.Hash("path", iTweenPath.GetPath("Boomerang3"), "time", 0.5f, "easetype", iTween.EaseType.easeInOutQuad));
                 }
             }
@@ -346,7 +346,7 @@ public class GameController : MonoBehaviour
 
                 if (Input.GetMouseButtonDown(0))
                 {
-                    tempBoomerang = Instantiate(boomerang, Vector3.zero, Quaternion.identity) as GameObject;
+                    tempBoomerang = Instantiate(boomerang, Vector3.zero, Quaternion.identity);
                     iTween.MoveTo(tempBoomerang, iTween.Hash("path", iTweenPath.GetPath("Boomerang4"), "time", 0.5f, "easetype", iTween.EaseType.easeInOutQuad));
                 }
             }
@@ -356,7 +356,7 @@ public class GameController : MonoBehaviour
 
                 if (Input.GetMouseButtonDown(0))
                 {
-                    tempBoomerang = Instantiate(boomerang, Vector3.zero, Quaternion.identity) as GameObject;
+                    tempBoomerang = Instantiate(boomerang, Vector3.zero, Quaternion.identity);
                     iTween.MoveTo(tempBoomerang, iTween.Hash("path", iTweenPath.GetPath("Boomerang5"), "time", 0.5f, "easetype", iTween.EaseType.easeInOutQuad));
                 }
             }
@@ -366,7 +366,7 @@ public class GameController : MonoBehaviour
 
                 if (Input.GetMouseButtonDown(0))
                 {
-                    tempBoomerang = Instantiate(boomerang, Vector3.zero, Quaternion.identity) as GameObject;
+                    tempBoomerang = Instantiate(boomerang, Vector3.zero, Quaternion.identity);
                     iTween.MoveTo(tempBoomerang, iTween.Hash("path", iTweenPath.GetPath("Boomerang6"), "time", 0.5f, "easetype", iTween.EaseType.easeInOutQuad));
                 }
             }
@@ -558,17 +558,17 @@ public class GameController : MonoBehaviour
 
                 if (randomNum == 2)
                 {
-                    temp = Instantiate(x2, x2.transform.position, Quaternion.identity) as GameObject;
+                    temp = Instantiate(x2, x2.transform.position, Quaternion.identity);
                     countComboX2++;
                 }
                 else if (randomNum == 3)
                 {
-                    temp = Instantiate(x3, x3.transform.position, Quaternion.identity) as GameObject;
+                    temp = Instantiate(x3, x3.transform.position, Quaternion.identity);
                     countComboX3++;
                 }
                 else if (randomNum == 4)
                 {
-                    temp = Instantiate(x4, x4.transform.position, Quaternion.identity) as GameObject;
+                    temp = Instantiate(x4, x4.transform.position, Quaternion.identity);
                     countComboX4++;
                 }
 
@@ -609,19 +609,19 @@ public class GameController : MonoBehaviour
 
                 if (randomNum == 2)
                 {
-                    temp = Instantiate(x2, x2.transform.position, Quaternion.identity) as GameObject;
+                    temp = Instantiate(x2, x2.transform.position, Quaternion.identity);
                     countComboX2++;
 
                 }
                 else if (randomNum == 3)
                 {
-                    temp = Instantiate(x3, x3.transform.position, Quaternion.identity) as GameObject;
+                    temp = Instantiate(x3, x3.transform.position, Quaternion.identity);
                     countComboX3++;
 
                 }
                 else if (randomNum == 4)
                 {
-                    temp = Instantiate(x4, x4.transform.position, Quaternion.identity) as GameObject;
+                    temp = Instantiate(x4, x4.transform.position, Quaternion.identity);
                     countComboX4++;
                 }
 
