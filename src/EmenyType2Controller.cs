@@ -14,7 +14,6 @@ public class EmenyType2Controller : MonoBehaviour
 
     //椰子
     public GameObject coConut;
-    private GameObject tempObj; 
     private GameObject temp;
     [HideInInspector]
     public bool[] throwCoconut = new bool[6];
@@ -60,42 +59,36 @@ public class EmenyType2Controller : MonoBehaviour
                 // The path name must exist as an iTweenPath in the scene, or ThrowCoconut has no
                 // path to follow.
                 path = "Co1";
-                tempObj = enemy[0];
                 ControllerMove(enemy[0], true, 0);
             }
             else if (GameController.instance.bol_enemyType2[1] == true)
             {
                 CoconutController.instance.id = 2;
                 path = "Co2";
-                tempObj = enemy[1];
                 ControllerMove(enemy[1], true, 1);
             }
             else if(GameController.instance.bol_enemyType2[2] == true)
             {
                 CoconutController.instance.id = 3;
                 path = "Co3";
-                tempObj = enemy[2];
                 ControllerMove(enemy[2], true, 2);
             }
             else if (GameController.instance.bol_enemyType2[3] == true)
             {
                 CoconutController.instance.id = 4;
                 path = "Co4";
-                tempObj = enemy[3];
                 ControllerMove(enemy[3], false, 3);
             }
             else if (GameController.instance.bol_enemyType2[4] == true)
             {
                 CoconutController.instance.id = 5;
                 path = "Co5";
-                tempObj = enemy[4];
                 ControllerMove(enemy[4], false, 4);
             }
             else if (GameController.instance.bol_enemyType2[5] == true)
             {
                 CoconutController.instance.id = 6;
                 path = "Co6";
-                tempObj = enemy[5];
                 ControllerMove(enemy[5], false, 5);
             }
             // Nothing in this file lowers time, so slots only reset when another script counts
