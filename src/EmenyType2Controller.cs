@@ -91,8 +91,8 @@ public class EmenyType2Controller : MonoBehaviour
                 path = "Co6";
                 ControllerMove(enemy[5], false, 5);
             }
-            // Nothing in this file lowers time, so slots only reset when another script counts
-            // them down.
+            // Nothing in this file lowers time, so a slot only resets when a tapped coconut sets
+            // its time to zero.
             for (int i = 0; i < 6; i++)
             {
                 if (time[i] <= 0)

@@ -254,7 +254,7 @@ public class GameController : MonoBehaviour
             if (BGLoading.instance.challenge)
             {
                 // Maps below 7 count towards a target with jungle enemies and witches; map 7 and
-                // above use the grave-style enemy flags in bol_enemyType2.
+                // above use the coconut throwers' flags in bol_enemyType2.
                 if (MapController.instance.IdMap < 7)
                 {
                     CountTarget();
@@ -798,7 +798,7 @@ public class GameController : MonoBehaviour
     }
 
     /// <summary>
-    /// When seven or fewer targets remain, checkCount switches to single enemies for the rest of
+    /// When fewer than seven targets remain, checkCount switches to single enemies for the rest of
     /// the map; the flag is never cleared here.
     /// </summary>
     void CountTarget()
